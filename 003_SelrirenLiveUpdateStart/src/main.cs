@@ -1,0 +1,133 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.Remoting;
+using System.Threading;
+
+using Selriren.Base.Utils;
+using Selriren.Base.LiveUpdate.Client;
+
+namespace Selriren.LiveUpdate.Start
+{
+	public class main
+	{
+		protected static Client client;
+		protected static Thread t = null;
+
+		public static int Main()
+		{
+			bool bAlreadyOccupied;
+			System.Threading.Mutex onceMutex =
+				new Mutex(false, "Global\\Selriren.LiveUpdate.Start", out bAlreadyOccupied);
+			if (!bAlreadyOccupied)
+				return 0;
+			else
+			{
+				try
+				{
+					UpdateApplication();
+				}
+				finally
+				{
+					onceMutex.Close();
+				}
+				return 0;
+			}
+		}
+
+		protected static void UpdateApplication()
+		{
+			try
+			{
+				RemotingConfiguration.Configure(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+
+				Client c = new Client();
+
+				string llVersionAtServer = c.GetVersionAtServer();
+				string llVersionAtClient = c.GetVersionAtClient();
+				Trace.WriteLine("version at server = " + llVersionAtServer);
+				Trace.WriteLine("version at client = " + llVersionAtClient);
+
+				if (llVersionAtClient.CompareTo(llVersionAtServer) != 0)
+				{
+					Trace.WriteLine("Vershion files differ!");
+					StartAndWaitUpdateThread(c);
+					StartBatchFile();
+					StartApplication();
+				}
+				else
+				{
+					StartApplication();
+				}
+			}
+			catch(Exception e)
+			{
+				Trace.Write(e.ToString());
+			}
+		}
+
+		private static void StartBatchFile()
+		{
+			string fileName = Globals.AppSettings["FolderForStart"]+"//updater.bat";
+			FileInfo fileInfo = new FileInfo(fileName);
+			if (!fileInfo.Exists)
+			{
+				Trace.WriteLine("Btach file "+fileInfo.FullName+" not found");
+				return;
+			}
+			
+			ProcessStartInfo processStartInfo = new ProcessStartInfo(fileInfo.FullName);
+			processStartInfo.WorkingDirectory = fileInfo.Directory.FullName;
+			processStartInfo.UseShellExecute = false;
+			Process processChild = Process.Start(processStartInfo);
+			
+			if (processChild!=null) processChild.WaitForExit();
+		}
+
+		protected static void StartAndWaitUpdateThread(Client c)
+		{
+			try
+			{
+				UpdateProgressForm dlgProgress = new UpdateProgressForm(c);
+				c.ProgressEstimationEvent   += new ProgressEstimationEventHandler(dlgProgress.OnProgressEstimation);
+				c.ProgressNotificationEvent += new ProgressNotificationEventHandler(dlgProgress.OnProgressNotification);
+				c.ProgressFinishEvent       += new ProgressFinishEventHandler(dlgProgress.OnProgressFinish);
+
+				t=new Thread(new System.Threading.ThreadStart(OnUpdateThreadStart));
+				client=c;
+				t.Start();
+
+				if (dlgProgress.ShowDialog()==System.Windows.Forms.DialogResult.Cancel)
+				{
+					t.Abort();
+					t.Join();
+				}
+			}
+			catch(Exception e)
+			{
+				t.Abort();
+				t.Join();
+				throw e;
+			}
+		}
+
+		public static void OnUpdateThreadStart()
+		{
+			client.Update();
+		}
+
+		protected static void StartApplication()
+		{
+			FileInfo fi = new FileInfo(Globals.AppSettings["StartApplication"]);
+			if (!fi.Exists)
+			{
+				Trace.WriteLine("No file "+fi.FullName);
+				return;
+			}
+			ProcessStartInfo di = new ProcessStartInfo(fi.FullName);
+			di.WorkingDirectory = fi.Directory.FullName;
+			di.UseShellExecute = true;
+			Process.Start(di);
+		}
+	}
+}
