@@ -22,5 +22,12 @@ namespace Selriren.Base.Utils
     /// <threadsafety instance="true" static="true"/>
     public delegate void CollectionChangeEventHandler<TItem>(Object sender, CollectionChangeEventArgs<TItem> e);
 
+    /// <summary>
+    /// Represents the method that will handle the change events of a collection with events.
+    /// </summary>
+    /// <param name="sender">The source of the event.</param>
+    /// <param name="e">A <see cref="Collections.CollectionChangeEventArgs"/> that contains the event data.</param>
+    public delegate void CollectionChangeEventHandler(Object sender, Collections.CollectionChangeEventArgs e);
+
     #endregion
 }

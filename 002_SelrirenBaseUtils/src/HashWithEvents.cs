@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Selriren.Base.Utils.Collections;
 
 namespace Selriren.Base.Utils
 {

@@ -2,6 +2,12 @@ using System;
 
 namespace Selriren.Base.Utils.Common {
 	/// <summary>
+	/// Обработчик событий объекта делегирования
+	/// </summary>
+	/// <typeparam name="T">Тип делегирования</typeparam>
+	public delegate void DelegatorEventHandler<T>(object sender, DelegatorEventArgs<T> e);
+
+	/// <summary>
 	/// Класс с данными о произошедших действиях при делегировании
 	/// </summary>
 	/// <typeparam name="T">Тип делегирования</typeparam>
