@@ -121,7 +121,7 @@ namespace Selriren.Base.Interfaces
 		/// <summary>
 		/// по причине вины перевозчика
 		/// </summary>
-		HaulerGuilty = 0x200000,
+		HaulerGuilty = 0x2000000,
 		/// <summary>
 		/// контрол рейса по времени
 		/// </summary>

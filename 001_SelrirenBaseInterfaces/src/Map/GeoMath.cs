@@ -45,13 +45,11 @@ namespace Selriren.Base.Interfaces.Map
 		{
 			double degrees = (int)geoX;
 			double min = (geoX - degrees) * 60.0;
-			double sec = (min - System.Math.Floor (min)) * 60.0;
-			nmeaX = degrees * 100.0 + min + sec;
+			nmeaX = degrees * 100.0 + min;
 
 			degrees = (int)geoY;
 			min = (geoY - degrees) * 60.0;
-			sec = (min - System.Math.Floor (min)) * 60.0;
-			nmeaY = degrees * 100.0 + min + sec;
+			nmeaY = degrees * 100.0 + min;
 		}
 
 		#endregion
