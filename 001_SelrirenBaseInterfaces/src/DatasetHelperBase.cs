@@ -120,8 +120,6 @@ namespace Selriren.Base.Interfaces
 				return;
 			}
 
-			// Writes into a memory buffer that is then discarded; this overload produces no trace
-			// output itself.
 			using( MemoryStream ms = new MemoryStream() )
 				using( TextWriter tw = new StreamWriter( ms, Encoding.Unicode ) )
 				using( IndentedTextWriter itw = new IndentedTextWriter( tw ) )
@@ -129,6 +127,11 @@ namespace Selriren.Base.Interfaces
 				DatasetHelperBase.Dump( ds, itw );
 				itw.Flush();
 				tw.Flush();
+				System.Diagnostics.Trace.WriteLine( 
+					System.DateTime.Now.ToString()
+					+ ": DatasetHelperBase.Dump(DataSet ds) -> " 
+					+ Encoding.Unicode.GetString( ms.ToArray() )
+					);
 			}
 		}
 
@@ -215,12 +218,10 @@ namespace Selriren.Base.Interfaces
 				DatasetHelperBase.DumpDiff( ds, itw );
 				itw.Flush();
 				tw.Flush();
-				// GetBuffer returns the whole buffer, which can include unused bytes after the
-				// written text.
 				System.Diagnostics.Trace.WriteLine( 
 					System.DateTime.Now.ToString()
 					+ ": DatasetHelperBase.DumpTraceDiff(DataSet ds) -> " 
-					+ Encoding.Unicode.GetString( ms.GetBuffer() )
+					+ Encoding.Unicode.GetString( ms.ToArray() )
 					);
 			}
 		}

@@ -143,6 +143,24 @@ namespace Selriren.Tests
             Assert.Contains("1\tm1\t Modified", text.ToString());
             Assert.Contains("(old) 1\tn1", text.ToString());
             Assert.Contains("(new) 1\tm1", text.ToString());
+
+            StringWriter traced = new StringWriter();
+            System.Diagnostics.TextWriterTraceListener listener = new System.Diagnostics.TextWriterTraceListener(traced);
+            System.Diagnostics.Trace.Listeners.Add(listener);
+            try
+            {
+                DatasetHelperBase.Dump(ds);
+                DatasetHelperBase.DumpTraceDiff(ds);
+                listener.Flush();
+            }
+            finally
+            {
+                System.Diagnostics.Trace.Listeners.Remove(listener);
+            }
+            Assert.Contains("Dump(DataSet ds) -> ", traced.ToString());
+            Assert.Contains("1\tm1\t Modified", traced.ToString());
+            Assert.Contains("(new) 1\tm1", traced.ToString());
+            Assert.DoesNotContain("\0", traced.ToString());
         }
 
         [Fact]

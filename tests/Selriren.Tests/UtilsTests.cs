@@ -277,7 +277,7 @@ namespace Selriren.Tests
 
             InvokeEventArgs request = null;
             broker.Invoke += e => { request = e; return e.Handler.DynamicInvoke(e.Args); };
-            ((IInvokeBroker)broker).Invoke(twice, 21);
+            Assert.Equal(42, ((IInvokeBroker)broker).Invoke(twice, 21));
 
             Assert.Same(twice, request.Handler);
             Assert.Equal(new object[] { 21 }, request.Args);

@@ -14,14 +14,9 @@ namespace Selriren.Base.Utils.Common
 
         #region IInvokeBroker Members
 
-        /// <summary>
-        /// This always returns null, even though the handler's return value is available from
-        /// OnInvoke.
-        /// </summary>
         Object IInvokeBroker.Invoke(Delegate handler, params Object[] args)
         {
-            OnInvoke(new InvokeEventArgs(handler, args));
-            return null;
+            return OnInvoke(new InvokeEventArgs(handler, args));
         }
 
         #endregion
