@@ -35,9 +35,9 @@ namespace Selriren.Base.Interfaces
 				{
 					if( i > 0 ) filter.Append( " AND " );
 					DataColumn column = table.PrimaryKey[i];
-					// Key values are inserted as text without quoting, so the fallback filter
-					// suits numeric keys.
-					filter.AppendFormat( "{0}={1}", column.ColumnName, keys[i] );
+					// Text values are quoted, with their quotes doubled, as the filter syntax asks.
+					string key = keys[i] as string;
+					filter.AppendFormat( "{0}={1}", column.ColumnName, key == null ? keys[i] : "'" + key.Replace( "'", "''" ) + "'" );
 				}
 
 				StringBuilder sort = new StringBuilder( 100 );

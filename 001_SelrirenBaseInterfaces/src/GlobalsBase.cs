@@ -22,12 +22,12 @@ namespace Selriren.Base.Interfaces
 					{
 						if ( isTracingInUpdateInitialized == false )
 						{
-							isTracingInUpdateInitialized = true;
 							string strVal = AppSettings["TraceDataSets"];
 							if ( strVal != null )
 							{
 								tracingInUpdate = strVal.ToUpper() == "TRUE";
 							}
+							isTracingInUpdateInitialized = true;
 						}
 					}
 				}

@@ -91,6 +91,14 @@ namespace Selriren.Tests
             Assert.Equal(DataRowState.Deleted, DatasetHelperBase.GetRow(ds, "T", 2).RowState);
             Assert.Null(DatasetHelperBase.GetRow(ds, "T", 9));
             Assert.Throws<ArgumentException>(() => DatasetHelperBase.GetRow(ds, "X", 1));
+
+            DataTable byName = ds.Tables.Add("N");
+            byName.Columns.Add("Code", typeof(string));
+            byName.PrimaryKey = new[] { byName.Columns[0] };
+            byName.Rows.Add("O'Neil");
+            byName.AcceptChanges();
+            byName.Rows[0].Delete();
+            Assert.Equal(DataRowState.Deleted, DatasetHelperBase.GetRow(ds, "N", "O'Neil").RowState);
         }
 
         [Fact]
@@ -187,6 +195,10 @@ namespace Selriren.Tests
 
             Assert.True(new DataParams() == new DateDataParams());
             Assert.False(DataParams.Empty == null);
+            DateDataParams day = new DateDataParams { Date = new Date(new DateTime(2024, 1, 1)) };
+            Assert.False(day == new DateDataParams { Date = day.Date.AddDays(1) });
+            Assert.True(day == new DateDataParams { Date = day.Date });
+            Assert.Equal(day.GetHashCode(), new DateDataParams { Date = day.Date }.GetHashCode());
         }
 
         [Fact]
@@ -238,6 +250,12 @@ namespace Selriren.Tests
         {
             Assert.Equal("Приложение было экстренно остановлено по причине:\n\r\tdisk full",
                 new TerminateApplicationException("disk full").ToString());
+
+            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            MemoryStream stream = new MemoryStream();
+            formatter.Serialize(stream, new TerminateApplicationException("disk full"));
+            stream.Position = 0;
+            Assert.Equal("disk full", ((TerminateApplicationException)formatter.Deserialize(stream)).Message);
         }
 
         [Fact]

@@ -63,5 +63,15 @@ namespace Selriren.Base.Interfaces.Data
 			get { return date; }
 			set { date = value;}
 		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is DateDataParams && ((DateDataParams)obj).date == date;
+		}
+
+		public override int GetHashCode()
+		{
+			return date.GetHashCode();
+		}
 	}
 }

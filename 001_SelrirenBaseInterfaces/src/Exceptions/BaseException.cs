@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace Selriren.Base.Interfaces.Exceptions
 {
@@ -16,6 +17,11 @@ namespace Selriren.Base.Interfaces.Exceptions
 
 		public BaseException( string message )
 			: base( message )
+		{
+		}
+
+		protected BaseException( SerializationInfo info, StreamingContext context )
+			: base( info, context )
 		{
 		}
 	}
