@@ -25,17 +25,16 @@ namespace Selriren.LiveUpdate.Start
 			{
 				try
 				{
-					UpdateApplication();
+					return UpdateApplication() ? 0 : 1;
 				}
 				finally
 				{
 					onceMutex.Close();
 				}
-				return 0;
 			}
 		}
 
-		protected static void UpdateApplication()
+		protected static bool UpdateApplication()
 		{
 			try
 			{
@@ -63,7 +62,10 @@ namespace Selriren.LiveUpdate.Start
 			catch(Exception e)
 			{
 				Trace.Write(e.ToString());
+				StartApplication();
+				return false;
 			}
+			return true;
 		}
 
 		private static void StartBatchFile()
@@ -103,11 +105,14 @@ namespace Selriren.LiveUpdate.Start
 					t.Join();
 				}
 			}
-			catch(Exception e)
+			catch(Exception)
 			{
-				t.Abort();
-				t.Join();
-				throw e;
+				if (t != null)
+				{
+					t.Abort();
+					t.Join();
+				}
+				throw;
 			}
 		}
 

@@ -90,6 +90,20 @@ namespace Selriren.Tests
         }
 
         [Fact]
+        public void MainStartsTheApplicationAndFailsWhenTheServerIsGone()
+        {
+            string started = Path.GetFullPath(Path.Combine("LiveUpdateApp", "started"));
+            File.WriteAllText(Path.Combine("LiveUpdateApp", "start"), "#!/bin/sh\ntouch " + started + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x LiveUpdateApp/start").WaitForExit();
+            RemotingServices.Disconnect(server);
+
+            Assert.Equal(1, main.Main());
+
+            for (int i = 0; i < 50 && !File.Exists(started); i++) Thread.Sleep(100);
+            Assert.True(File.Exists(started));
+        }
+
+        [Fact]
         public void DialogClosesWithOkWhenUpdateFinishesAtOnce()
         {
             using (UpdateProgressForm form = new UpdateProgressForm(null))
