@@ -12,14 +12,14 @@ namespace Selriren.LiveUpdate.Start
 	public class main
 	{
 		protected static Client client;
-		protected static Thread t = null;
+		protected static Thread updateThread = null;
 
 		public static int Main()
 		{
-			bool bAlreadyOccupied;
+			bool createdNew;
 			System.Threading.Mutex onceMutex =
-				new Mutex(false, "Global\\Selriren.LiveUpdate.Start", out bAlreadyOccupied);
-			if (!bAlreadyOccupied)
+				new Mutex(false, "Global\\Selriren.LiveUpdate.Start", out createdNew);
+			if (!createdNew)
 				return 0;
 			else
 			{
@@ -42,12 +42,12 @@ namespace Selriren.LiveUpdate.Start
 
 				Client c = new Client();
 
-				string llVersionAtServer = c.GetVersionAtServer();
-				string llVersionAtClient = c.GetVersionAtClient();
-				Trace.WriteLine("version at server = " + llVersionAtServer);
-				Trace.WriteLine("version at client = " + llVersionAtClient);
+				string versionAtServer = c.GetVersionAtServer();
+				string versionAtClient = c.GetVersionAtClient();
+				Trace.WriteLine("version at server = " + versionAtServer);
+				Trace.WriteLine("version at client = " + versionAtClient);
 
-				if (llVersionAtClient.CompareTo(llVersionAtServer) != 0)
+				if (versionAtClient.CompareTo(versionAtServer) != 0)
 				{
 					Trace.WriteLine("Vershion files differ!");
 					StartAndWaitUpdateThread(c);
@@ -95,22 +95,22 @@ namespace Selriren.LiveUpdate.Start
 				c.ProgressNotificationEvent += new ProgressNotificationEventHandler(dlgProgress.OnProgressNotification);
 				c.ProgressFinishEvent       += new ProgressFinishEventHandler(dlgProgress.OnProgressFinish);
 
-				t=new Thread(new System.Threading.ThreadStart(OnUpdateThreadStart));
+				updateThread=new Thread(new System.Threading.ThreadStart(OnUpdateThreadStart));
 				client=c;
-				t.Start();
+				updateThread.Start();
 
 				if (dlgProgress.ShowDialog()==System.Windows.Forms.DialogResult.Cancel)
 				{
-					t.Abort();
-					t.Join();
+					updateThread.Abort();
+					updateThread.Join();
 				}
 			}
 			catch(Exception)
 			{
-				if (t != null)
+				if (updateThread != null)
 				{
-					t.Abort();
-					t.Join();
+					updateThread.Abort();
+					updateThread.Join();
 				}
 				throw;
 			}
@@ -129,10 +129,10 @@ namespace Selriren.LiveUpdate.Start
 				Trace.WriteLine("No file "+fi.FullName);
 				return;
 			}
-			ProcessStartInfo di = new ProcessStartInfo(fi.FullName);
-			di.WorkingDirectory = fi.Directory.FullName;
-			di.UseShellExecute = true;
-			Process.Start(di);
+			ProcessStartInfo processStartInfo = new ProcessStartInfo(fi.FullName);
+			processStartInfo.WorkingDirectory = fi.Directory.FullName;
+			processStartInfo.UseShellExecute = true;
+			Process.Start(processStartInfo);
 		}
 	}
 }
