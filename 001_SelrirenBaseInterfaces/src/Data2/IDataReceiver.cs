@@ -37,8 +37,8 @@ namespace Selriren.Base.Interfaces.Data2
 	/// <summary>
 	/// Adds parameters that select the data, a read-only state, and events for its changes.
 	/// </summary>
-	public interface IDataReceiver<TParams, TDataUpdatrer> : IDataReceiver<TDataUpdatrer>, IDataReceiver, System.IDisposable
-		where TParams: DataParams where TDataUpdatrer: IDataUpdater
+	public interface IDataReceiver<TParams, TDataUpdater> : IDataReceiver<TDataUpdater>, IDataReceiver, System.IDisposable
+		where TParams: DataParams where TDataUpdater: IDataUpdater
 	{
 		TParams Params
 		{ 

@@ -41,7 +41,7 @@ namespace Selriren.Base.Interfaces.SchedulePassage
 			if( logTimeIn != null )
 			{
 				logTime = (Date) logTimeIn.Value;
-				double seconds = ( logTimeIn.Value - (DateTime) logTime).TotalSeconds;
+				double seconds = ( logTimeIn.Value - logTime).TotalSeconds;
 				// The total minutes since midnight are rounded, so seconds and milliseconds are
 				// gone from the stored value.
 				this.logTimeIn = logTime.AddMinutes( (int) Math.Ceiling( seconds / 60.0 ) );
@@ -54,7 +54,7 @@ namespace Selriren.Base.Interfaces.SchedulePassage
 			if( logTimeOut != null )
 			{
 				logTime = (Date) logTimeOut.Value;
-				double seconds = ( logTimeOut.Value - (DateTime) logTime ).TotalSeconds;
+				double seconds = ( logTimeOut.Value - logTime ).TotalSeconds;
 				this.logTimeOut = logTime.AddMinutes( (int) Math.Floor( seconds / 60.0 ) );
 			}
 			else

@@ -53,7 +53,7 @@ namespace Selriren.Base.Utils.Collections {
 			// Inserting fires with index -1 before the position is known, and fires even when the
 			// key already exists.
 			OnInserting(Item);
-			if (m_List.Contains((object)Item.Key))
+			if (m_List.Contains(Item.Key))
 				return m_List.IndexOfKey(Item.Key);
 			m_List.Add(Item.Key, Item);
 			OnInserted(m_List.IndexOfKey(Item.Key), Item);

@@ -24,7 +24,7 @@ namespace Selriren.Base.Utils.Common
         }
         
         public delegate void AddEventHandler(DictEventArgs addEventArgs);
-        public delegate void RemoveEventHandler(DictEventArgs addEventArgs);
+        public delegate void RemoveEventHandler(DictEventArgs removeEventArgs);
 
         private AddEventHandler addEvent;
         private RemoveEventHandler removeEvent;

@@ -94,7 +94,7 @@ namespace Selriren.Base.Utils.Common
             {
                 // This returns the same array that was passed in, so a caller can change its
                 // contents.
-                return args == null ? null : args;
+                return args;
             }
         }
 
